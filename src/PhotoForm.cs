@@ -1,10 +1,14 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 
 namespace Photo_Play {
     /// <summary>
     /// The main window. It opens where it was last closed, with the size and background colour
-    /// kept in the user's settings.
+    /// kept in the user's settings, and plays the photos of a folder: each one is passed through
+    /// the effects that the settings turn on and shown with the chosen transition.
     /// </summary>
     public partial class PhotoForm : Form {
         /// <summary>
@@ -12,8 +16,14 @@ namespace Photo_Play {
         /// </summary>
         public static string[] Args = new string[0];
 
+        static readonly string[] PhotoTypes = { ".jpg", ".jpeg", ".png", ".bmp", ".gif" };
+
         UserConfig config = new UserConfig();
         internal UserData userdata;
+        PhotoFX photofx = new PhotoFX();
+        internal List<string> photos = new List<string>();
+        internal int current = -1;
+        bool busy;
 
         public PhotoForm() {
             InitializeComponent();
@@ -21,12 +31,119 @@ namespace Photo_Play {
             this.Location = userdata.FormLocation;
             this.Size = userdata.FormSize;
             this.BackColor = userdata.BackgroundColor;
+            transitionCTL.BackColor = userdata.BackgroundColor;
+            transitionCTL.ZoomToWindow = userdata.ZoomToWindow;
+            timerSlide.Interval = userdata.SlideShowInterval;
+        }
+
+        /// <summary>
+        /// Playing waits for the window to be shown: TransitionCTL makes its random generator in
+        /// its Load event.
+        /// </summary>
+        private void PhotoForm_Shown(object sender, EventArgs e) {
+            OpenPhotos(Args.Length > 0 ? Args[0] : userdata.FolderPath);
         }
 
         private void PhotoForm_FormClosed(object sender, FormClosedEventArgs e) {
             userdata.FormLocation = this.Location;
             userdata.FormSize = this.Size;
             config.SaveConfig(userdata);
+        }
+
+        /// <summary>
+        /// Lists the photos of a folder, or of the folder of a photo, which becomes FolderPath,
+        /// and plays them from the first, or from that photo.
+        /// </summary>
+        internal void OpenPhotos(string path) {
+            string start = null;
+            if (File.Exists(path)) {
+                start = Path.GetFullPath(path);
+                path = Path.GetDirectoryName(start);
+            }
+            timerSlide.Stop();
+            photos.Clear();
+            current = -1;
+            if (Directory.Exists(path)) {
+                path = Path.GetFullPath(path);
+                userdata.FolderPath = path;
+                SearchOption where = userdata.IncludeSubFolders ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly;
+                foreach (string file in Directory.GetFiles(path, "*", where)) {
+                    if (Array.IndexOf(PhotoTypes, Path.GetExtension(file).ToLower()) >= 0) {
+                        photos.Add(file);
+                    }
+                }
+            }
+            if (userdata.SortFolder) {
+                photos.Sort(StringComparer.OrdinalIgnoreCase);
+            }
+            if (photos.Count == 0) {
+                MessageBox.Show(String.Format("No photos were found in:\n{0}", path), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+            ShowPhoto(Math.Max(photos.IndexOf(start), 0), 1);
+            timerSlide.Start();
+        }
+
+        public void NextPhoto() {
+            ShowPhoto(current + 1, 1);
+        }
+
+        public void PreviousPhoto() {
+            ShowPhoto(current - 1, -1);
+        }
+
+        public void PlayPause() {
+            timerSlide.Enabled = !timerSlide.Enabled;
+        }
+
+        private void timerSlide_Tick(object sender, EventArgs e) {
+            NextPhoto();
+        }
+
+        /// <summary>
+        /// Shows the photo at index, wrapping past either end. A file that can't be read as an
+        /// image is skipped in the direction of step.
+        /// </summary>
+        internal void ShowPhoto(int index, int step) {
+            // PhotoFX pumps messages between its effects, so a slide tick can come while a photo
+            // is still being made.
+            if (busy || photos.Count == 0) {
+                return;
+            }
+            busy = true;
+            for (int tries = 0; tries < photos.Count; tries++, index += step) {
+                current = (index % photos.Count + photos.Count) % photos.Count;
+                Image photo;
+                try {
+                    photo = Image.FromFile(photos[current]);
+                } catch {
+                    continue;
+                }
+                SetEffects();
+                using (Image shown = photofx.ProcessImageEffect(photo)) {
+                    transitionCTL.Text = userdata.ShowFileName ? Path.GetFileName(photos[current]) : "";
+                    transitionCTL.Transition(shown, userdata.TransitionFrames, transitionCTL.TransModeint[userdata.Transition]);
+                }
+                photo.Dispose();
+                break;
+            }
+            busy = false;
+        }
+
+        void SetEffects() {
+            photofx.EffectRoundedImage = userdata.RoundedImage;
+            photofx.EffectRoundedCorners = userdata.RoundedCorners;
+            photofx.EffectFadeEdges = userdata.FadeEdges;
+            photofx.EffectColorFrame = userdata.ColorFrame;
+            photofx.EffectGrayScale = userdata.GrayScale;
+            photofx.EffectTransparency = userdata.Transparency;
+            photofx.EffectNone = !(userdata.RoundedImage || userdata.RoundedCorners || userdata.FadeEdges
+                                   || userdata.ColorFrame || userdata.GrayScale || userdata.Transparency);
+            photofx.Radius = userdata.Radius;
+            photofx.FadeSize = userdata.FadeEdgeSize;
+            photofx.FrameSize = userdata.ColorFrameSize;
+            photofx.FrameColor = userdata.FrameColor;
+            photofx.Transparency = userdata.TransparencyPercent / 100f;
         }
     }
 }
