@@ -26,12 +26,127 @@ namespace Photo_Play {
             this.components = new System.ComponentModel.Container();
             this.transitionCTL = new Photo_Play.TransitionCTL();
             this.timerSlide = new System.Windows.Forms.Timer(this.components);
+            this.panelEX = new Photo_Play.PanelEX();
+            this.buttonMini = new Photo_Play.ButtonBoxCTL();
+            this.buttonOpen = new Photo_Play.ButtonBoxCTL();
+            this.buttonPrevious = new Photo_Play.ButtonCTLNG();
+            this.buttonPlay = new Photo_Play.ButtonCTL();
+            this.buttonNext = new Photo_Play.ButtonCTLNG();
+            this.spinInterval = new Photo_Play.SpinControlEX();
+            this.progressBar = new Photo_Play.ProgressBarTX();
+            this.clock = new Photo_Play.DateTimeCTL();
+            this.toolTip = new System.Windows.Forms.ToolTip(this.components);
+            this.timerFade = new System.Windows.Forms.Timer(this.components);
+            ((System.ComponentModel.ISupportInitialize)(this.spinInterval)).BeginInit();
+            this.transitionCTL.SuspendLayout();
+            this.panelEX.SuspendLayout();
             this.SuspendLayout();
             // 
             // transitionCTL
             // 
             this.transitionCTL.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.transitionCTL.Controls.Add(this.panelEX);
             this.transitionCTL.Name = "transitionCTL";
+            this.transitionCTL.TextBottomSpace = 80;
+            this.transitionCTL.Resize += new System.EventHandler(this.PlaceBar);
+            // 
+            // panelEX
+            // 
+            this.panelEX.Controls.Add(this.buttonMini);
+            this.panelEX.Controls.Add(this.buttonOpen);
+            this.panelEX.Controls.Add(this.buttonPrevious);
+            this.panelEX.Controls.Add(this.buttonPlay);
+            this.panelEX.Controls.Add(this.buttonNext);
+            this.panelEX.Controls.Add(this.spinInterval);
+            this.panelEX.Controls.Add(this.progressBar);
+            this.panelEX.Controls.Add(this.clock);
+            this.panelEX.Image = Photo_Play.Properties.Resources.Bar;
+            this.panelEX.MiniModeWidth = 40;
+            this.panelEX.Name = "panelEX";
+            // 
+            // buttonMini
+            // 
+            this.buttonMini.Image = Photo_Play.Properties.Resources.Mini;
+            this.buttonMini.AutoFit = true;
+            this.buttonMini.Location = new System.Drawing.Point(4, 4);
+            this.buttonMini.Name = "buttonMini";
+            this.toolTip.SetToolTip(this.buttonMini, "Mini bar");
+            this.buttonMini.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonMini_MouseClick);
+            // 
+            // buttonOpen
+            // 
+            this.buttonOpen.Image = Photo_Play.Properties.Resources.OpenFolder;
+            this.buttonOpen.AutoFit = true;
+            this.buttonOpen.Location = new System.Drawing.Point(40, 4);
+            this.buttonOpen.Name = "buttonOpen";
+            this.toolTip.SetToolTip(this.buttonOpen, "Open Folder");
+            this.buttonOpen.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonOpen_MouseClick);
+            // 
+            // buttonPrevious
+            // 
+            this.buttonPrevious.Image = Photo_Play.Properties.Resources.Previous;
+            this.buttonPrevious.ImageOver = Photo_Play.Properties.Resources.ButtonOver;
+            this.buttonPrevious.ImageDown = Photo_Play.Properties.Resources.ButtonDown;
+            this.buttonPrevious.AutoFit = true;
+            this.buttonPrevious.EnableFading = true;
+            this.buttonPrevious.Location = new System.Drawing.Point(76, 4);
+            this.buttonPrevious.Name = "buttonPrevious";
+            this.toolTip.SetToolTip(this.buttonPrevious, "Previous");
+            this.buttonPrevious.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonPrevious_MouseClick);
+            // 
+            // buttonPlay
+            // 
+            this.buttonPlay.Image = Photo_Play.Properties.Resources.PlayPause;
+            this.buttonPlay.ImageOver = Photo_Play.Properties.Resources.ButtonOver;
+            this.buttonPlay.ImageDown = Photo_Play.Properties.Resources.ButtonDown;
+            this.buttonPlay.AutoFit = true;
+            this.buttonPlay.EnableFading = true;
+            this.buttonPlay.Location = new System.Drawing.Point(112, 4);
+            this.buttonPlay.Name = "buttonPlay";
+            this.toolTip.SetToolTip(this.buttonPlay, "Play/Pause");
+            this.buttonPlay.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonPlay_MouseClick);
+            // 
+            // buttonNext
+            // 
+            this.buttonNext.Image = Photo_Play.Properties.Resources.Next;
+            this.buttonNext.ImageOver = Photo_Play.Properties.Resources.ButtonOver;
+            this.buttonNext.ImageDown = Photo_Play.Properties.Resources.ButtonDown;
+            this.buttonNext.AutoFit = true;
+            this.buttonNext.EnableFading = true;
+            this.buttonNext.Location = new System.Drawing.Point(148, 4);
+            this.buttonNext.Name = "buttonNext";
+            this.toolTip.SetToolTip(this.buttonNext, "Next");
+            this.buttonNext.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonNext_MouseClick);
+            // 
+            // spinInterval
+            // 
+            this.spinInterval.Location = new System.Drawing.Point(188, 10);
+            this.spinInterval.Maximum = new decimal(new int[] {999, 0, 0, 0});
+            this.spinInterval.Minimum = new decimal(new int[] {1, 0, 0, 0});
+            this.spinInterval.Name = "spinInterval";
+            this.spinInterval.Size = new System.Drawing.Size(64, 20);
+            this.spinInterval.Symbol = "sec";
+            this.toolTip.SetToolTip(this.spinInterval, "Slide show interval");
+            this.spinInterval.ValueChanged += new System.EventHandler(this.spinInterval_ValueChanged);
+            // 
+            // progressBar
+            // 
+            this.progressBar.Location = new System.Drawing.Point(4, 46);
+            this.progressBar.Name = "progressBar";
+            this.progressBar.SetValueOnClick = true;
+            this.progressBar.Size = new System.Drawing.Size(264, 14);
+            this.progressBar.MouseDown += new System.Windows.Forms.MouseEventHandler(this.progressBar_MouseDown);
+            // 
+            // clock
+            // 
+            this.clock.Location = new System.Drawing.Point(276, 4);
+            this.clock.Name = "clock";
+            this.clock.Size = new System.Drawing.Size(200, 60);
+            // 
+            // timerFade
+            // 
+            this.timerFade.Enabled = true;
+            this.timerFade.Tick += new System.EventHandler(this.timerFade_Tick);
             // 
             // timerSlide
             // 
@@ -48,6 +163,9 @@ namespace Photo_Play {
             this.Text = "Branovia Photo Play";
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.PhotoForm_FormClosed);
             this.Shown += new System.EventHandler(this.PhotoForm_Shown);
+            ((System.ComponentModel.ISupportInitialize)(this.spinInterval)).EndInit();
+            this.panelEX.ResumeLayout(false);
+            this.transitionCTL.ResumeLayout(false);
             this.ResumeLayout(false);
 
         }
@@ -56,5 +174,16 @@ namespace Photo_Play {
 
         internal TransitionCTL transitionCTL;
         internal System.Windows.Forms.Timer timerSlide;
+        internal PanelEX panelEX;
+        internal ButtonBoxCTL buttonMini;
+        internal ButtonBoxCTL buttonOpen;
+        internal ButtonCTLNG buttonPrevious;
+        internal ButtonCTL buttonPlay;
+        internal ButtonCTLNG buttonNext;
+        internal SpinControlEX spinInterval;
+        internal ProgressBarTX progressBar;
+        internal DateTimeCTL clock;
+        internal System.Windows.Forms.ToolTip toolTip;
+        internal System.Windows.Forms.Timer timerFade;
     }
 }

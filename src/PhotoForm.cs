@@ -24,6 +24,9 @@ namespace Photo_Play {
         internal List<string> photos = new List<string>();
         internal int current = -1;
         bool busy;
+        // Milliseconds since the pointer last moved over the window, and where it was then.
+        int idle;
+        Point pointer;
 
         public PhotoForm() {
             InitializeComponent();
@@ -34,6 +37,15 @@ namespace Photo_Play {
             transitionCTL.BackColor = userdata.BackgroundColor;
             transitionCTL.ZoomToWindow = userdata.ZoomToWindow;
             timerSlide.Interval = userdata.SlideShowInterval;
+            spinInterval.Value = Math.Max(1, userdata.SlideShowInterval / 1000);
+            progressBar.Visible = userdata.ShowProBar;
+            clock.ShowDate = userdata.ShowDate;
+            clock.ShowTime = userdata.ShowTime;
+            transitionCTL.MouseMove += Pointer_MouseMove;
+            panelEX.MouseMove += Pointer_MouseMove;
+            foreach (Control control in panelEX.Controls) {
+                control.MouseMove += Pointer_MouseMove;
+            }
         }
 
         /// <summary>
@@ -80,6 +92,7 @@ namespace Photo_Play {
                 MessageBox.Show(String.Format("No photos were found in:\n{0}", path), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
+            progressBar.Maximum = photos.Count;
             ShowPhoto(Math.Max(photos.IndexOf(start), 0), 1);
             timerSlide.Start();
         }
@@ -127,7 +140,103 @@ namespace Photo_Play {
                 photo.Dispose();
                 break;
             }
+            progressBar.Value = current + 1;
             busy = false;
+        }
+
+        /// <summary>
+        /// Keeps the control bar at the bottom centre of the picture.
+        /// </summary>
+        private void PlaceBar(object sender, EventArgs e) {
+            panelEX.Location = new Point((transitionCTL.ClientSize.Width - panelEX.Width) / 2,
+                                         transitionCTL.ClientSize.Height - panelEX.Height - 8);
+        }
+
+        private void buttonMini_MouseClick(object sender, MouseEventArgs e) {
+            if (e.Button == MouseButtons.Left) {
+                panelEX.MiniMode = !panelEX.MiniMode;
+                PlaceBar(sender, e);
+            }
+        }
+
+        private void buttonOpen_MouseClick(object sender, MouseEventArgs e) {
+            if (e.Button == MouseButtons.Left) {
+                using (FolderBrowserDialog dialog = new FolderBrowserDialog()) {
+                    dialog.SelectedPath = userdata.FolderPath;
+                    if (dialog.ShowDialog(this) == DialogResult.OK) {
+                        OpenPhotos(dialog.SelectedPath);
+                    }
+                }
+            }
+        }
+
+        private void buttonPrevious_MouseClick(object sender, MouseEventArgs e) {
+            if (e.Button == MouseButtons.Left) {
+                PreviousPhoto();
+            }
+        }
+
+        private void buttonPlay_MouseClick(object sender, MouseEventArgs e) {
+            if (e.Button == MouseButtons.Left) {
+                PlayPause();
+            }
+        }
+
+        private void buttonNext_MouseClick(object sender, MouseEventArgs e) {
+            if (e.Button == MouseButtons.Left) {
+                NextPhoto();
+            }
+        }
+
+        private void spinInterval_ValueChanged(object sender, EventArgs e) {
+            userdata.SlideShowInterval = (int)spinInterval.Value * 1000;
+            timerSlide.Interval = userdata.SlideShowInterval;
+        }
+
+        /// <summary>
+        /// ProgressBarTX has set its Value from the click by now; the photo at that place is
+        /// shown.
+        /// </summary>
+        private void progressBar_MouseDown(object sender, MouseEventArgs e) {
+            if (e.Button == MouseButtons.Left) {
+                ShowPhoto(Math.Min((int)progressBar.Value, photos.Count - 1), 1);
+            }
+        }
+
+        /// <summary>
+        /// A pointer move over the window brings the control bar back at full opacity.
+        /// </summary>
+        private void Pointer_MouseMove(object sender, MouseEventArgs e) {
+            // A control that appears under a resting pointer gets a move too; only a real move
+            // counts.
+            if (Cursor.Position == pointer) {
+                return;
+            }
+            pointer = Cursor.Position;
+            idle = 0;
+            if (panelEX.Opacity < 1) {
+                SetBarOpacity(1);
+                panelEX.Visible = true;
+            }
+        }
+
+        /// <summary>
+        /// After 3 seconds without a pointer move the bar fades out in steps and is hidden at 0.
+        /// </summary>
+        private void timerFade_Tick(object sender, EventArgs e) {
+            idle += timerFade.Interval;
+            if (idle >= 3000 && panelEX.Visible) {
+                SetBarOpacity(panelEX.Opacity - 0.1f);
+                panelEX.Visible = panelEX.Opacity > 0;
+            }
+        }
+
+        void SetBarOpacity(float opacity) {
+            panelEX.Opacity = opacity;
+            buttonPrevious.Opacity = opacity;
+            buttonPlay.Opacity = opacity;
+            buttonNext.Opacity = opacity;
+            progressBar.Opacity = opacity;
         }
 
         void SetEffects() {

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using Photo_Play;
 
@@ -69,5 +70,19 @@ static class TestUtil {
             Application.DoEvents();
             System.Threading.Thread.Sleep(5);
         }
+    }
+}
+
+/// <summary>
+/// Raises a control's protected mouse events the way a left click on it does.
+/// </summary>
+static class Mouse {
+    public static void Click(Control control) {
+        Raise(control, "OnMouseClick", control.Width / 2, control.Height / 2);
+    }
+
+    public static void Raise(Control control, string method, int x, int y) {
+        typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance)
+            .Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
     }
 }
