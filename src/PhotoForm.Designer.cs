@@ -37,6 +37,17 @@ namespace Photo_Play {
             this.clock = new Photo_Play.DateTimeCTL();
             this.toolTip = new System.Windows.Forms.ToolTip(this.components);
             this.timerFade = new System.Windows.Forms.Timer(this.components);
+            this.contextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.transitionMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.effectsMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.roundedImageMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.roundedCornersMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.fadeEdgesMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.colorFrameMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.grayScaleMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.transparencyMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.zoomMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.contextMenu.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.spinInterval)).BeginInit();
             this.transitionCTL.SuspendLayout();
             this.panelEX.SuspendLayout();
@@ -45,6 +56,7 @@ namespace Photo_Play {
             // transitionCTL
             // 
             this.transitionCTL.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.transitionCTL.ContextMenuStrip = this.contextMenu;
             this.transitionCTL.Controls.Add(this.panelEX);
             this.transitionCTL.Name = "transitionCTL";
             this.transitionCTL.TextBottomSpace = 80;
@@ -152,6 +164,80 @@ namespace Photo_Play {
             // 
             this.timerSlide.Tick += new System.EventHandler(this.timerSlide_Tick);
             // 
+            // contextMenu
+            // 
+            this.contextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.transitionMenuItem,
+            this.effectsMenuItem,
+            this.zoomMenuItem});
+            this.contextMenu.Name = "contextMenu";
+            // 
+            // transitionMenuItem
+            // 
+            this.transitionMenuItem.Name = "transitionMenuItem";
+            this.transitionMenuItem.Text = "Transition";
+            // 
+            // effectsMenuItem
+            // 
+            this.effectsMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.roundedImageMenuItem,
+            this.roundedCornersMenuItem,
+            this.fadeEdgesMenuItem,
+            this.colorFrameMenuItem,
+            this.grayScaleMenuItem,
+            this.transparencyMenuItem});
+            this.effectsMenuItem.Name = "effectsMenuItem";
+            this.effectsMenuItem.Text = "Effects";
+            // 
+            // roundedImageMenuItem
+            // 
+            this.roundedImageMenuItem.CheckOnClick = true;
+            this.roundedImageMenuItem.Name = "roundedImageMenuItem";
+            this.roundedImageMenuItem.Text = "Rounded Image";
+            this.roundedImageMenuItem.Click += new System.EventHandler(this.effectMenuItem_Click);
+            // 
+            // roundedCornersMenuItem
+            // 
+            this.roundedCornersMenuItem.CheckOnClick = true;
+            this.roundedCornersMenuItem.Name = "roundedCornersMenuItem";
+            this.roundedCornersMenuItem.Text = "Rounded Corners";
+            this.roundedCornersMenuItem.Click += new System.EventHandler(this.effectMenuItem_Click);
+            // 
+            // fadeEdgesMenuItem
+            // 
+            this.fadeEdgesMenuItem.CheckOnClick = true;
+            this.fadeEdgesMenuItem.Name = "fadeEdgesMenuItem";
+            this.fadeEdgesMenuItem.Text = "Fade Edges";
+            this.fadeEdgesMenuItem.Click += new System.EventHandler(this.effectMenuItem_Click);
+            // 
+            // colorFrameMenuItem
+            // 
+            this.colorFrameMenuItem.CheckOnClick = true;
+            this.colorFrameMenuItem.Name = "colorFrameMenuItem";
+            this.colorFrameMenuItem.Text = "Color Frame";
+            this.colorFrameMenuItem.Click += new System.EventHandler(this.effectMenuItem_Click);
+            // 
+            // grayScaleMenuItem
+            // 
+            this.grayScaleMenuItem.CheckOnClick = true;
+            this.grayScaleMenuItem.Name = "grayScaleMenuItem";
+            this.grayScaleMenuItem.Text = "Gray Scale";
+            this.grayScaleMenuItem.Click += new System.EventHandler(this.effectMenuItem_Click);
+            // 
+            // transparencyMenuItem
+            // 
+            this.transparencyMenuItem.CheckOnClick = true;
+            this.transparencyMenuItem.Name = "transparencyMenuItem";
+            this.transparencyMenuItem.Text = "Transparency";
+            this.transparencyMenuItem.Click += new System.EventHandler(this.effectMenuItem_Click);
+            // 
+            // zoomMenuItem
+            // 
+            this.zoomMenuItem.CheckOnClick = true;
+            this.zoomMenuItem.Name = "zoomMenuItem";
+            this.zoomMenuItem.Text = "Zoom to Window";
+            this.zoomMenuItem.Click += new System.EventHandler(this.zoomMenuItem_Click);
+            // 
             // PhotoForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
@@ -164,6 +250,7 @@ namespace Photo_Play {
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.PhotoForm_FormClosed);
             this.Shown += new System.EventHandler(this.PhotoForm_Shown);
             ((System.ComponentModel.ISupportInitialize)(this.spinInterval)).EndInit();
+            this.contextMenu.ResumeLayout(false);
             this.panelEX.ResumeLayout(false);
             this.transitionCTL.ResumeLayout(false);
             this.ResumeLayout(false);
@@ -185,5 +272,15 @@ namespace Photo_Play {
         internal DateTimeCTL clock;
         internal System.Windows.Forms.ToolTip toolTip;
         internal System.Windows.Forms.Timer timerFade;
+        internal System.Windows.Forms.ContextMenuStrip contextMenu;
+        internal System.Windows.Forms.ToolStripMenuItem transitionMenuItem;
+        internal System.Windows.Forms.ToolStripMenuItem effectsMenuItem;
+        internal System.Windows.Forms.ToolStripMenuItem roundedImageMenuItem;
+        internal System.Windows.Forms.ToolStripMenuItem roundedCornersMenuItem;
+        internal System.Windows.Forms.ToolStripMenuItem fadeEdgesMenuItem;
+        internal System.Windows.Forms.ToolStripMenuItem colorFrameMenuItem;
+        internal System.Windows.Forms.ToolStripMenuItem grayScaleMenuItem;
+        internal System.Windows.Forms.ToolStripMenuItem transparencyMenuItem;
+        internal System.Windows.Forms.ToolStripMenuItem zoomMenuItem;
     }
 }

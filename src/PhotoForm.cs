@@ -46,6 +46,13 @@ namespace Photo_Play {
             foreach (Control control in panelEX.Controls) {
                 control.MouseMove += Pointer_MouseMove;
             }
+            for (int i = 0; i < transitionCTL.TransMode.Length; i++) {
+                ToolStripMenuItem item = new ToolStripMenuItem(transitionCTL.TransMode[i]);
+                item.Tag = i;
+                item.Click += transitionItem_Click;
+                transitionMenuItem.DropDownItems.Add(item);
+            }
+            UpdateMenu();
         }
 
         /// <summary>
@@ -237,6 +244,46 @@ namespace Photo_Play {
             buttonPlay.Opacity = opacity;
             buttonNext.Opacity = opacity;
             progressBar.Opacity = opacity;
+        }
+
+        /// <summary>
+        /// Checks the right-click menu's items as the settings stand.
+        /// </summary>
+        void UpdateMenu() {
+            foreach (ToolStripMenuItem item in transitionMenuItem.DropDownItems) {
+                item.Checked = (int)item.Tag == userdata.Transition;
+            }
+            roundedImageMenuItem.Checked = userdata.RoundedImage;
+            roundedCornersMenuItem.Checked = userdata.RoundedCorners;
+            fadeEdgesMenuItem.Checked = userdata.FadeEdges;
+            colorFrameMenuItem.Checked = userdata.ColorFrame;
+            grayScaleMenuItem.Checked = userdata.GrayScale;
+            transparencyMenuItem.Checked = userdata.Transparency;
+            zoomMenuItem.Checked = userdata.ZoomToWindow;
+        }
+
+        /// <summary>
+        /// The picked transition, an index into TransMode and TransModeint, runs from the next
+        /// photo on.
+        /// </summary>
+        private void transitionItem_Click(object sender, EventArgs e) {
+            userdata.Transition = (int)((ToolStripMenuItem)sender).Tag;
+            UpdateMenu();
+        }
+
+        private void effectMenuItem_Click(object sender, EventArgs e) {
+            userdata.RoundedImage = roundedImageMenuItem.Checked;
+            userdata.RoundedCorners = roundedCornersMenuItem.Checked;
+            userdata.FadeEdges = fadeEdgesMenuItem.Checked;
+            userdata.ColorFrame = colorFrameMenuItem.Checked;
+            userdata.GrayScale = grayScaleMenuItem.Checked;
+            userdata.Transparency = transparencyMenuItem.Checked;
+        }
+
+        private void zoomMenuItem_Click(object sender, EventArgs e) {
+            userdata.ZoomToWindow = zoomMenuItem.Checked;
+            transitionCTL.ZoomToWindow = userdata.ZoomToWindow;
+            transitionCTL.Reset();
         }
 
         void SetEffects() {
