@@ -52,6 +52,31 @@ public class ControlBarTests {
         form.Close();
     }
 
+    [Fact]
+    public void BarFadesOutWhenThePointerRestsAndComesBackWhenItMoves() {
+        PhotoForm form = Show("a.png");
+        form.timerFade.Stop();
+        // 3 seconds of 100 ms ticks (a few ran already while the window opened), then steps down.
+        for (int tick = 0; tick < 30; tick++) {
+            Call(form, "timerFade_Tick", form, System.EventArgs.Empty);
+        }
+        Assert.True(form.panelEX.Opacity < 1 && form.panelEX.Opacity > 0.5f);
+        Assert.Equal(form.panelEX.Opacity, form.buttonNext.Opacity);
+        Assert.Equal(form.panelEX.Opacity, form.progressBar.Opacity);
+        for (int tick = 0; tick < 12; tick++) {
+            Call(form, "timerFade_Tick", form, System.EventArgs.Empty);
+        }
+        Assert.False(form.panelEX.Visible);
+        Assert.Equal(0f, form.buttonPlay.Opacity);
+
+        // Only a real move counts, so the pointer is moved as well.
+        Cursor.Position = new Point(Cursor.Position.X + 7, Cursor.Position.Y + 3);
+        Mouse.Raise(form.transitionCTL, "OnMouseMove", 10, 10);
+        Assert.True(form.panelEX.Visible);
+        Assert.Equal(1f, form.buttonPrevious.Opacity);
+        form.Close();
+    }
+
     static object Call(object target, string method, params object[] args) {
         return target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
     }
