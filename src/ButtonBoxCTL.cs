@@ -57,9 +57,13 @@ namespace Photo_Play {
                }
                set {
                     // The picture is copied, so the control does not share the caller's bitmap.
+                    // The bitmaps that it replaces are freed.
+                    Bitmap old = image;
                     image = new Bitmap(value);
+                    old.Dispose();
                     // bmp must match image's size. ButtonGlow locks the same rectangle on both and
                     // walks both buffers with the same offsets.
+                    bmp.Dispose();
                     bmp = new Bitmap(image.Width,image.Height);
                     if (autofit) {
                         AutoFitControl();
@@ -77,10 +81,11 @@ namespace Photo_Play {
                          AutoFitControl();    
                     }
                     autofit = value;
-                    // The one-pixel change raises OnResize. When autofit is on, OnResize refits
-                    // and removes the extra pixel. When it is off, the control keeps the extra
-                    // pixel.
-                    this.Width = this.Width + 1;
+                    // The one-pixel change raises OnResize, which refits and removes the extra
+                    // pixel. With autofit off nothing would take it away, so it is not made.
+                    if (autofit) {
+                         this.Width = this.Width + 1;
+                    }
                }                              
           }
           public Color GlowColor {
@@ -207,6 +212,8 @@ namespace Photo_Play {
                     if (components != null) {
                          components.Dispose();
                     }
+                    image.Dispose();
+                    bmp.Dispose();
                }
                base.Dispose( disposing );
           }

@@ -55,8 +55,10 @@ namespace Photo_Play
 			get {return image;}
 			set {
 				// A copy is stored, so later changes to the caller's bitmap do not reach the
-				// button.
+				// button. The copy that it replaces is freed.
+				Bitmap old = image;
 				image = new Bitmap(value);
+				old.Dispose();
 				if (autofit) {AutoFitControl ();}
 				this.Invalidate();
 			}
@@ -65,7 +67,9 @@ namespace Photo_Play
 		public Bitmap ImageOver {
 			get {return imageover;}
 			set {
+				Bitmap old = imageover;
 				imageover = new Bitmap(value);
+				old.Dispose();
 				this.Invalidate();
 			}
 		}
@@ -73,7 +77,9 @@ namespace Photo_Play
 		public Bitmap ImageDown {
 			get {return imagedown;}
 			set {
+				Bitmap old = imagedown;
 				imagedown = new Bitmap(value);
+				old.Dispose();
 				this.Invalidate();
 			}
 		}
@@ -151,7 +157,11 @@ namespace Photo_Play
 					if (imagedown != null) {e.Graphics.DrawImage(imagedown, (this.ClientSize.Width - imagedown.Width) / 2, (this.ClientSize.Height - imagedown.Height) / 2);}
 				}
 				else {
-					if (image != null) {e.Graphics.DrawImage(FadeControl(image), (this.ClientSize.Width - image.Width) / 2, (this.ClientSize.Height - image.Height) / 2);}
+					if (image != null) {
+						using (Bitmap faded = FadeControl(image)) {
+							e.Graphics.DrawImage(faded, (this.ClientSize.Width - image.Width) / 2, (this.ClientSize.Height - image.Height) / 2);
+						}
+					}
 				}
 			}
 			else {
@@ -180,7 +190,9 @@ namespace Photo_Play
 				mdstatus = true;
 				// The radius is 5% of width plus height. For 32x32 that is 64 * 0.05 = 3.2, which
 				// becomes 3.
+				Bitmap old = bmp;
 				bmp = RoundedCorners(ButtonGlow(glowcolor), (int)((bmp.Width + bmp.Height) * 0.05f));
+				old.Dispose();
 				this.Invalidate();
 			}
 		}
@@ -198,6 +210,7 @@ namespace Photo_Play
 			// a press is held.
 			if (mStatus != BUTTONMOUSEMOVE && ! mdstatus) {
 				mStatus = BUTTONMOUSEMOVE;
+				bmp.Dispose();
 				bmp = ImageGlow(image);
 				this.Invalidate();
 			}
@@ -221,6 +234,7 @@ namespace Photo_Play
 			grTmp.DrawImage(RoundedCorners(Tmpimg, (int)((bmp.Width + bmp.Height) * 0.05f)), 0, 0);
 			grTmp.Dispose();
 			grTmp2.Dispose();
+			Tmpimg.Dispose();
 			return TmpBitmap;
 		}
 
@@ -242,6 +256,7 @@ namespace Photo_Play
 			grTmp.DrawImage(img, 0, 0);
 			grTmp.Dispose();
 			grTmp2.Dispose();
+			TmpTextBitmap.Dispose();
 			return TmpBitmap;
 		}
 
@@ -263,6 +278,9 @@ namespace Photo_Play
 			TmpPath.AddArc(TmpImg.Width - rad, TmpImg.Height - rad, rad, rad, 0, 90);
 			TmpPath.AddArc(0, TmpImg.Height - rad, rad, rad, 90, 90);
 			TmpGrp.FillPath(brushTexture, TmpPath);
+			TmpGrp.Dispose();
+			brushTexture.Dispose();
+			TmpPath.Dispose();
   	    	return TmpImg;
 		}
 
@@ -273,6 +291,7 @@ namespace Photo_Play
 			Color[] colors = {Color.FromArgb(0, 0, 0, 0)};
 			PathGradientBrush pthGrBrush;
 			Bitmap bmp = new Bitmap(bmpsrc.Width, bmpsrc.Height);
+			g.Dispose();
 			g = Graphics.FromImage(bmp);
 			TextRect = new Rectangle(0, 0, bmpsrc.Width, bmpsrc.Height);
 			path.AddRectangle(TextRect);
@@ -282,6 +301,8 @@ namespace Photo_Play
 			g.SmoothingMode = SmoothingMode.HighQuality;
 			g.FillRectangle(pthGrBrush, TextRect);
 			g.Dispose();
+			pthGrBrush.Dispose();
+			path.Dispose();
 			return bmp;
 		}
 
@@ -310,6 +331,12 @@ namespace Photo_Play
 		protected override void Dispose(bool disposing) {
 			if (disposing && components != null) {
 				components.Dispose();
+			}
+			if (disposing) {
+				image.Dispose();
+				imageover.Dispose();
+				imagedown.Dispose();
+				bmp.Dispose();
 			}
 			base.Dispose(disposing);
 		}

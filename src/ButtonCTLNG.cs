@@ -50,8 +50,10 @@ namespace Photo_Play {
                }
                set {
                     // Each picture setter copies its bitmap rather than keeping the caller's
-                    // instance.
+                    // instance, and frees the copy that it replaces.
+                    Bitmap old = image;
                     image = new Bitmap(value);
+                    old.Dispose();
                     if (autofit) {
                         AutoFitControl();
                     }                                        
@@ -63,7 +65,9 @@ namespace Photo_Play {
                     return imageover;
                }
                set {
+                    Bitmap old = imageover;
                     imageover = new Bitmap(value);
+                    old.Dispose();
                     this.Invalidate();
                }
           }
@@ -72,7 +76,9 @@ namespace Photo_Play {
                     return imagedown;
                }
                set {
+                    Bitmap old = imagedown;
                     imagedown = new Bitmap(value);
+                    old.Dispose();
                     this.Invalidate();
                }
           }                            
@@ -143,7 +149,9 @@ namespace Photo_Play {
                } else {                         
                     if (image != null) {                         
                          if (enablefading) {                                                   
-                              e.Graphics.DrawImage(FadeControl(image),(this.ClientSize.Width - image.Width) / 2,(this.ClientSize.Height - image.Height) / 2); 
+                              using (Bitmap faded = FadeControl(image)) {
+                                   e.Graphics.DrawImage(faded,(this.ClientSize.Width - image.Width) / 2,(this.ClientSize.Height - image.Height) / 2); 
+                              }
                          } else {
                               e.Graphics.DrawImage(image,(this.ClientSize.Width - image.Width) / 2,(this.ClientSize.Height - image.Height) / 2); 
                          }                         
@@ -213,6 +221,10 @@ namespace Photo_Play {
                     if (components != null) {
                          components.Dispose();
                     }
+                    image.Dispose();
+                    imageover.Dispose();
+                    imagedown.Dispose();
+                    bmp.Dispose();
                }
                base.Dispose( disposing );
           }

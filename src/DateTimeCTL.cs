@@ -72,14 +72,20 @@ namespace Photo_Play
 				bmpx0 = (int)((sz.Width - sizef.Width) / 2);
 				// The date height is kept so the time is drawn directly below it.
 				bmpy0 = (int)sizef.Height;
-				e.Graphics.DrawImage(CreateBitmap(strdate, fn, sizef), bmpx0, 0);
+				using (Bitmap text = CreateBitmap(strdate, fn, sizef)) {
+					e.Graphics.DrawImage(text, bmpx0, 0);
+				}
+				fn.Dispose();
 			}
 			if (showtime) {
 				fn = new Font("Arial", 24, System.Drawing.FontStyle.Bold, GraphicsUnit.Pixel);
 				sizef = e.Graphics.MeasureString(strtime, fn);
 				bmpx0 = (int)((this.ClientSize.Width - sizef.Width) / 2);
 				bmpy0 = showdate == true ? bmpy0 : 0;
-				e.Graphics.DrawImage(CreateBitmap(strtime, fn, sizef), bmpx0, bmpy0);
+				using (Bitmap text = CreateBitmap(strtime, fn, sizef)) {
+					e.Graphics.DrawImage(text, bmpx0, bmpy0);
+				}
+				fn.Dispose();
 			}
 		}
 
@@ -107,7 +113,8 @@ namespace Photo_Play
 					g.CompositingQuality = CompositingQuality.HighQuality;
 					g.InterpolationMode = InterpolationMode.HighQualityBicubic;
 					g.DrawString(text, font, GBrs, new PointF(0, 0));
-					using (Bitmap TxtB = new Bitmap(SetTextBackground(TxtBmp), new Size((int)(TxtBmp.Width * 2), (int)(TxtBmp.Height * 2)))) {
+					using (Bitmap Halo = SetTextBackground(TxtBmp))
+					using (Bitmap TxtB = new Bitmap(Halo, new Size((int)(TxtBmp.Width * 2), (int)(TxtBmp.Height * 2)))) {
 						using (Graphics g2 = Graphics.FromImage(TmpBmp)) {
 							g2.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
 							g2.SmoothingMode = SmoothingMode.HighQuality;
@@ -117,6 +124,7 @@ namespace Photo_Play
 							g2.DrawString(text, font, GBrs, new PointF(0, 0));
 						}
 					}
+					GBrs.Dispose();
 				}
 			}
 			return TmpBmp;
@@ -165,12 +173,12 @@ namespace Photo_Play
 					TmpFrgba[(x + xOffset) + 0] = 202;
 					TmpFrgba[(x + xOffset) + 1] = 202;
 					TmpFrgba[(x + xOffset) + 2] = 202;
-					TmpFrgba[(x + xOffset) + 3] = 202;
-					TmpFrgba[(x + xOffset) + 4] = 196;
+					TmpFrgba[(x + xOffset) + 3] = 196;
 				}
 			}
 			System.Runtime.InteropServices.Marshal.Copy(TmpFrgba, 0, TmpFptr, TmpFlen);
 			TempFImage.UnlockBits(TmpFdata);
+			Image.UnlockBits(TmpFdata2);
 			return TempFImage;
 		}
 

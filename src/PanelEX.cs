@@ -105,7 +105,13 @@ namespace Photo_Play
             if (image != null && !minimode)
             {
                 // Centring example: a 300-wide panel and a 200-wide image give an x offset of 50.
-                e.Graphics.DrawImage(FadeControl(image), (this.ClientSize.Width - image.Width)/2, (this.ClientSize.Height - image.Height)/2);
+                Bitmap faded = FadeControl(image);
+                e.Graphics.DrawImage(faded, (this.ClientSize.Width - image.Width)/2, (this.ClientSize.Height - image.Height)/2);
+                // Only a faded copy is freed here; the stored bitmap is drawn as it is.
+                if (faded != image)
+                {
+                    faded.Dispose();
+                }
             }
         }
         private Bitmap FadeControl(Bitmap img) 

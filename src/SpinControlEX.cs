@@ -44,6 +44,39 @@ namespace Photo_Play
             // trailing space.
             this.Text = string.Format("{0} {1}", Value.ToString(), symbol);
         }
+        /// <summary>
+        /// The base control parses the whole text, and the number with the symbol after it is no
+        /// number to it, so the number before the symbol is taken first, within Minimum and
+        /// Maximum as the base control keeps it.
+        /// </summary>
+        protected override void ValidateEditText()
+        {
+            decimal number;
+            if (decimal.TryParse(this.Text.TrimEnd(symbol.ToCharArray()), out number))
+            {
+                Value = System.Math.Max(Minimum, System.Math.Min(Maximum, number));
+            }
+            base.ValidateEditText();
+        }
+        /// <summary>
+        /// The arrows step from the number typed in, so it is taken first as above.
+        /// </summary>
+        public override void UpButton()
+        {
+            if (UserEdit)
+            {
+                ValidateEditText();
+            }
+            base.UpButton();
+        }
+        public override void DownButton()
+        {
+            if (UserEdit)
+            {
+                ValidateEditText();
+            }
+            base.DownButton();
+        }
 
         /// <summary>
         /// Clean up any resources being used.

@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Photo_Play;
@@ -127,5 +128,14 @@ public class ControlBarTests {
         Assert.Equal("50 %", spin.Text);
         spin.Value = 7;
         Assert.Equal("7 %", spin.Text);
+        // A number typed over the old one, with the symbol left standing, is taken, and the
+        // arrows step from it.
+        TextBox box = spin.Controls.OfType<TextBox>().First();
+        box.Text = "3 %";
+        Assert.Equal(3m, spin.Value);
+        Assert.Equal("3 %", spin.Text);
+        box.Text = "5 %";
+        spin.UpButton();
+        Assert.Equal(6m, spin.Value);
     }
 }
