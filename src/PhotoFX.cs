@@ -158,7 +158,7 @@ class PhotoFX {
                               // Grayscale runs first so that the frame colour added later keeps
                               // its hue.
                               if (efxgrayscale) {
-                                             bmp = new Bitmap(GrayScaleImage(bmp));
+                                             bmp = Next(bmp, GrayScaleImage(bmp));
                                              // Pumping messages and sleeping briefly between steps
                                              // lets the window repaint and respond while a long
                                              // chain of effects runs on the UI thread.
@@ -170,19 +170,19 @@ class PhotoFX {
                               // edges are skipped while it is on, since it already removes the
                               // corners.
                               if (efxrimage) {
-                                             bmp = new Bitmap(RoundedImage(bmp));
+                                             bmp = Next(bmp, RoundedImage(bmp));
                                              Application.DoEvents();
                                              Thread.Sleep(2);
                               }
 
                               if (efxrcorners && !efxrimage) {
-                                             bmp = new Bitmap(RoundedCorners(bmp, radius));
+                                             bmp = Next(bmp, RoundedCorners(bmp, radius));
                                              Application.DoEvents();
                                              Thread.Sleep(2);
                               }
 
                               if (efxfadeedges && !efxrimage) {
-                                             bmp = new Bitmap(FadeImageEgde(bmp, fadesize));
+                                             bmp = Next(bmp, FadeImageEgde(bmp, fadesize));
                                              Application.DoEvents();
                                              Thread.Sleep(2);
                               }
@@ -191,9 +191,9 @@ class PhotoFX {
                               // again to the framed result to round the outer edge of the frame as
                               // well.
                               if (efxcolframe) {
-                                             bmp = new Bitmap(ColorFrameImage(bmp, framecolor, framesize));
+                                             bmp = Next(bmp, ColorFrameImage(bmp, framecolor, framesize));
                                              if (efxrcorners && !efxrimage) {
-                                                            bmp = new Bitmap(RoundedCorners(bmp, radius));
+                                                            bmp = Next(bmp, RoundedCorners(bmp, radius));
                                                             Application.DoEvents();
                                                             Thread.Sleep(2);
                                              }
@@ -204,13 +204,22 @@ class PhotoFX {
                               // Transparency runs last so it scales the alpha of every earlier
                               // layer, frame included.
                               if (efxtransparency) {
-                                             bmp = new Bitmap(TransparencyImage(bmp, opacity));
+                                             bmp = Next(bmp, TransparencyImage(bmp, opacity));
                                              Application.DoEvents();
                                              Thread.Sleep(2);
                               }
 
 
                               return bmp;
+               }
+
+               /// <summary>
+               /// Each effect gives back a new bitmap, which takes the place of the one that it
+               /// was made from; that one is freed.
+               /// </summary>
+               static Bitmap Next(Bitmap from, Image result) {
+                              from.Dispose();
+                              return (Bitmap)result;
                }
 
 
@@ -254,6 +263,9 @@ class PhotoFX {
 
 
                               g.FillPath(brush, gp);
+                              g.Dispose();
+                              brush.Dispose();
+                              gp.Dispose();
 
                               return RC;
 
@@ -296,6 +308,9 @@ class PhotoFX {
                               } catch {}
 
                               g.FillPath(brush, gp);
+                              g.Dispose();
+                              brush.Dispose();
+                              gp.Dispose();
                               return FormedImage;
 
                }
@@ -318,7 +333,10 @@ class PhotoFX {
 
                               try {
 
-                                             bmp = new Bitmap(width + fsize * 2, height + fsize * 2);
+                                             // The 1x1 placeholder is freed once the frame is made.
+                                             Bitmap framed = new Bitmap(width + fsize * 2, height + fsize * 2);
+                                             bmp.Dispose();
+                                             bmp = framed;
                                              Graphics g = Graphics.FromImage(bmp);
                                              g.Clear(col);
                                              g.SmoothingMode = SmoothingMode.AntiAlias;
@@ -326,11 +344,12 @@ class PhotoFX {
                                              // fsize pixels in, so a border of fsize shows on
                                              // every side.
                                              g.DrawImage(ImageBase, fsize, fsize, width, height);
+                                             g.Dispose();
                               } catch {}
 
                               //clear corners
                               if (efxrimage) {
-                                             return RoundedImage(bmp);
+                                             return Next(bmp, RoundedImage(bmp));
                               }
                               return bmp;
                }
@@ -343,7 +362,9 @@ class PhotoFX {
                               // Same percentage rule as the frame; a FadeSize of 0 gives a band of
                               // 0 and no loop changes any pixel.
                               fadsize = (int)((ImageBase.Width + ImageBase.Height) / 2f * fadsize / 100);
-
+                              // The band is kept within the image, as the rounded corners' arcs are.
+                              fadsize = fadsize > ImageBase.Width ? ImageBase.Width : fadsize;
+                              fadsize = fadsize > ImageBase.Height ? ImageBase.Height : fadsize;
 
                               Bitmap BitmapFadedEdge = new Bitmap(ImageBase, ImageBase.Width, ImageBase.Height);
                               // With 32bpp ARGB each pixel is four bytes in B, G, R, A order and a

@@ -145,6 +145,8 @@ namespace Photo_Play
                 strline[0] = strtext;
                 nline      = 1;
                 maxWidth   = (int)sizeline.Width;
+                gText.Dispose();
+                font.Dispose();
                 return strline;
             }
             string spc = "";
@@ -152,7 +154,11 @@ namespace Photo_Play
             maxWidth = 0;
             for (j = 1, nline = 0; nline < strline.Length && j < strline.Length; nline++)
             {
-                i = 0;
+                // A new line starts with the piece that did not fit on the line before.
+                if (nline > 0)
+                    strline[nline] = strline[j++];
+                // Each line before this one lost the separator after it to Split.
+                i = nline;
                 for (int k = 0; k < nline; k++)
                 {
                     i += strline[k].Length;
@@ -181,6 +187,7 @@ namespace Photo_Play
                 maxWidth = maxWidth < sizeline.Width ? (int)sizeline.Width : maxWidth;
             }
             gText.Dispose();
+            font.Dispose();
 
             return strline;
         }
@@ -208,6 +215,7 @@ namespace Photo_Play
             // Create A Image That will Hold the Image and the Text
             Bitmap bmp = new Bitmap(maxWidth, (int)(sizeline.Height * nline));
             // Grab the Graphics from it to do the drawing
+            gText.Dispose();
             gText = Graphics.FromImage(bmp);
             for (int i = 0; i < nline; i++)
             {
@@ -219,7 +227,8 @@ namespace Photo_Play
                 // white at the centre to transparent at the edge fills it behind the text.
                 r1 = new Rectangle(w - 10, h, (int)sizeline.Width + 20, (int)sizeline.Height);
 
-                // Add the Rectangles to the Graphics Path
+                // The path holds this line's rectangle alone, so the gradient centres on it.
+                gp.Reset();
                 gp.AddRectangle(r1);
 
                 // Create a Path Gradient Brush
@@ -233,11 +242,14 @@ namespace Photo_Play
 
                 // Fill in the rectangles with the brush
                 gText.FillRectangle(pthGrBrush, r1);
+                pthGrBrush.Dispose();
 
                 // Now Draw the Text on top of it
                 gText.DrawString(strte[i], fnt, Brushes.Black, new PointF(w, h));
             }
             gText.Dispose();
+            gp.Dispose();
+            fnt.Dispose();
 
             tmptext = strtext;
             return bmp;
@@ -269,6 +281,8 @@ namespace Photo_Play
                 // when Text changes.
                 if (tmptext != strtext)
                 {
+                    if (bmpfname != null)
+                        bmpfname.Dispose();
                     bmpfname = CreateTextImage();
                 }
                 // The caption is centred horizontally, textbottomspace pixels above the bottom
@@ -501,6 +515,8 @@ namespace Photo_Play
             if (ResetTransit)
             {
                 processTransitData();
+                if (ImgTmp != null)
+                    ImgTmp.Dispose();
                 ImgTmp = new Bitmap(ImgBase);
                 opacity = 0;
                 ResetTransit = false;
@@ -537,6 +553,8 @@ namespace Photo_Play
             // This must be set before processImage, so that processImage can clear it.
             isBaseImage = true;
             processImage(image, imagesrc);
+            if (ImgTmp != null)
+                ImgTmp.Dispose();
             ImgTmp = new Bitmap(ImgBase);
             frameSize = (int)((float)rectBase.Width / (float)Frames);
             // processImage clears isBaseImage when there is no current picture. In that case the
@@ -555,6 +573,8 @@ namespace Photo_Play
             {
                 isBaseImage = true;
                 processImage(image, imagesrc);
+                if (ImgTmp != null)
+                    ImgTmp.Dispose();
                 ImgTmp = new Bitmap(ImgBase);
                 frameSize = (int)((float)rectBase.Width / (float)Frames);
                 if (isBaseImage)
@@ -597,6 +617,8 @@ namespace Photo_Play
         {
             SetImageSource(bmpdst);
             processImage(image, imagesrc);
+            if (ImgTmp != null)
+                ImgTmp.Dispose();
             ImgTmp = new Bitmap(ImgBase);
             // Slide advances width/(Frames/2) columns per frame. For example, 800/(20/2) gives 80,
             // so it completes in about half the frames.
@@ -611,6 +633,8 @@ namespace Photo_Play
             if (ResetTransit)
             {
                 processImage(image, imagesrc);
+                if (ImgTmp != null)
+                    ImgTmp.Dispose();
                 ImgTmp = new Bitmap(ImgBase);
                 frameSize = (int)((float)rectBase.Width / (float)(Frames / 2f));
                 xPos = 0;
@@ -643,6 +667,8 @@ namespace Photo_Play
             if (ImgTmp != null)
                 ImgTmp.Dispose();
             ImgTmp = SetBitmap(ImgBase);
+            if (bmp != null)
+                bmp.Dispose();
             bmp = new Bitmap(
                 rectBase.Width,
                 rectBase.Height,
@@ -658,7 +684,11 @@ namespace Photo_Play
             if (ResetTransit)
             {
                 processTransitData();
+                if (ImgTmp != null)
+                    ImgTmp.Dispose();
                 ImgTmp = SetBitmap(ImgBase);
+                if (bmp != null)
+                    bmp.Dispose();
                 bmp = new Bitmap(
                     rectBase.Width,
                     rectBase.Height,
@@ -671,13 +701,15 @@ namespace Photo_Play
             sw.Start();
             try
             {
-                // The new picture is scaled to rSize percent each frame. Bitmap throws when a size
-                // rounds to 0, for example at 1% of a picture narrower than 100 pixels. That lands
-                // in the catch below.
+                // The new picture is scaled to rSize percent each frame, and to 1 pixel at least,
+                // as at 1% of a picture narrower than 100 pixels. The scaled picture of the frame
+                // before is freed.
+                if (ImgRot != null)
+                    ImgRot.Dispose();
                 ImgRot = SetBitmap(
                     ImgSrc,
-                    (int)(ImgSrc.Width * (rSize / 100f)),
-                    (int)(ImgSrc.Height * (rSize / 100f)));
+                    Math.Max(1, (int)(ImgSrc.Width * (rSize / 100f))),
+                    Math.Max(1, (int)(ImgSrc.Height * (rSize / 100f))));
 
                 RotateImage((int)angle);
             }
@@ -857,10 +889,13 @@ namespace Photo_Play
             SetImageSource(bmpdst);
             processImage(image, imagesrc);
             // bmp keeps the starting frame, because ImgBase is overwritten every frame.
+            if (bmp != null)
+                bmp.Dispose();
             bmp = new Bitmap(ImgBase);
-            // Frames/2 is integer division, so an odd count rounds down. With 20 frames, 800/10
-            // gives 80 columns per frame, and the stretch completes in about half the frames.
-            frameSize = (int)((float)rectBase.Width / (float)(Frames / 2));
+            // Frames/2 is integer division, so an odd count rounds down, and it is 1 at least.
+            // With 20 frames, 800/10 gives 80 columns per frame, and the stretch completes in
+            // about half the frames.
+            frameSize = (int)((float)rectBase.Width / (float)Math.Max(Frames / 2, 1));
             xPos = 0;
             inTrans = true;
             Timer.Start();
@@ -871,8 +906,10 @@ namespace Photo_Play
             if (ResetTransit)
             {
                 processImage(image, imagesrc);
+                if (bmp != null)
+                    bmp.Dispose();
                 bmp = new Bitmap(ImgBase);
-                frameSize = (int)((float)rectBase.Width / (float)(Frames / 2));
+                frameSize = (int)((float)rectBase.Width / (float)Math.Max(Frames / 2, 1));
                 xPos = 0;
                 ResetTransit = false;
             }
@@ -1353,6 +1390,9 @@ namespace Photo_Play
 
         private void RotateImage(int rotateangle)
         {
+            // The Graphics of the frame before is freed; the last one stays open until the end.
+            if (gfx != null)
+                gfx.Dispose();
             gfx = Graphics.FromImage(bmp);
             gfx.Clear(Color.FromArgb(0, 0, 0, 0));
             // Rotation is about the canvas centre, and the scaled picture is drawn centred on it.
@@ -1454,17 +1494,18 @@ namespace Photo_Play
                 ImgSrc.Dispose();
             ImgSrc = new Bitmap(tmpImg);
             gfx.Dispose();
+            tmpImg.Dispose();
         }
         #endregion Image dimension
 
         #region set image
         /// <summary>
         /// The caller's picture is copied into a 32bpp ARGB bitmap that this control owns and
-        /// disposes.
+        /// disposes. With no picture the last one is kept, as processImage keeps its canvases.
         /// </summary>
         private void SetImageSource(Image SourceImg)
         {
-            if (imagesrc != null)
+            if (imagesrc != null && SourceImg != null)
                 imagesrc.Dispose();
 
             if (SourceImg != null)
