@@ -182,7 +182,7 @@ class PhotoFX {
                               }
 
                               if (efxfadeedges && !efxrimage) {
-                                             bmp = Next(bmp, FadeImageEgde(bmp, fadesize));
+                                             bmp = Next(bmp, FadeImageEdge(bmp, fadesize));
                                              Application.DoEvents();
                                              Thread.Sleep(2);
                               }
@@ -357,7 +357,7 @@ class PhotoFX {
                /// <summary>
                /// Fades alpha toward zero along all four edges over a band fadsize pixels wide.
                /// </summary>
-               Image FadeImageEgde(Image ImageBase, int fadsize) {
+               Image FadeImageEdge(Image ImageBase, int fadsize) {
 
                               // Same percentage rule as the frame; a FadeSize of 0 gives a band of
                               // 0 and no loop changes any pixel.
