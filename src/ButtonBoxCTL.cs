@@ -103,15 +103,15 @@ namespace Photo_Play {
           /// control.
           /// </summary>
           protected void AutoFitControl() {
-                int csb = 0;
+                int border = 0;
                 if (this.BorderStyle == BorderStyle.FixedSingle) {
-                    csb = 2;
+                    border = 2;
                 }                    
                 else if (this.BorderStyle == BorderStyle.Fixed3D) {
-                    csb = 4;
+                    border = 4;
                 }                    
-                this.Width = image.Width + csb;
-                this.Height = image.Height + csb;
+                this.Width = image.Width + border;
+                this.Height = image.Height + border;
           }
           /// <summary>
           /// Hover and press both draw bmp, which ButtonGlow refilled with that state's blend just

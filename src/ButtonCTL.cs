@@ -131,15 +131,15 @@ namespace Photo_Play
 		/// control.
 		/// </summary>
 		private void AutoFitControl() {
-			int xoffset = 0;
+			int border = 0;
 			if (this.BorderStyle == BorderStyle.FixedSingle) {
-				xoffset = 2;
+				border = 2;
 			}
 			else if (this.BorderStyle == BorderStyle.Fixed3D) {
-				xoffset = 4;
+				border = 4;
 			}
-			this.Width = image.Width + xoffset;
-			this.Height = image.Height + xoffset;
+			this.Width = image.Width + border;
+			this.Height = image.Height + border;
 		}
 
 		/// <summary>

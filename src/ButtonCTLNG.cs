@@ -123,15 +123,15 @@ namespace Photo_Play {
           /// and cropped.
           /// </summary>
           private void AutoFitControl() {
-                int csb = 0;
+                int border = 0;
                 if (this.BorderStyle == BorderStyle.FixedSingle) {
-                    csb = 2;
+                    border = 2;
                 }                    
                 else if (this.BorderStyle == BorderStyle.Fixed3D) {
-                    csb = 4;
+                    border = 4;
                 }                    
-                this.Width = image.Width + csb;
-                this.Height = image.Height + csb;
+                this.Width = image.Width + border;
+                this.Height = image.Height + border;
           }
           protected override void OnPaint(PaintEventArgs e) {
                base.OnPaint(e);
