@@ -244,19 +244,19 @@ namespace Photo_Play
 		/// </summary>
 		private Bitmap ImageGlow(Bitmap img) {
 			Bitmap TmpBitmap = new Bitmap(img.Width, img.Height);
-			Bitmap TmpTextBitmap = new Bitmap(img.Width, img.Height);
-			Rectangle TextRect = new Rectangle(0, 0, TmpTextBitmap.Width, TmpTextBitmap.Height);
+			Bitmap TmpGlowBitmap = new Bitmap(img.Width, img.Height);
+			Rectangle GlowRect = new Rectangle(0, 0, TmpGlowBitmap.Width, TmpGlowBitmap.Height);
 			Graphics grTmp = Graphics.FromImage(TmpBitmap);
-			Graphics grTmp2 = Graphics.FromImage(TmpTextBitmap);
-			grTmp2.FillRectangle(new LinearGradientBrush(TextRect, Color.FromArgb(96, 255, 255, 128), Color.FromArgb(160, 255, 255, 0), LinearGradientMode.Vertical), 0, 0, TmpTextBitmap.Width, TmpTextBitmap.Height);
-			grTmp.DrawImage(RoundedCorners(TmpTextBitmap, (int)((TmpTextBitmap.Width + TmpTextBitmap.Height) * 0.05f)), 0, 0);
+			Graphics grTmp2 = Graphics.FromImage(TmpGlowBitmap);
+			grTmp2.FillRectangle(new LinearGradientBrush(GlowRect, Color.FromArgb(96, 255, 255, 128), Color.FromArgb(160, 255, 255, 0), LinearGradientMode.Vertical), 0, 0, TmpGlowBitmap.Width, TmpGlowBitmap.Height);
+			grTmp.DrawImage(RoundedCorners(TmpGlowBitmap, (int)((TmpGlowBitmap.Width + TmpGlowBitmap.Height) * 0.05f)), 0, 0);
 			grTmp2.Clear(Color.FromArgb(0, 0, 0, 0));
-			grTmp2.DrawImage(GlowImage(TmpTextBitmap), 0, 0);
-			grTmp.DrawImage(RoundedCorners(TmpTextBitmap, (int)((TmpTextBitmap.Width + TmpTextBitmap.Height) * 0.1f)), 0, 0);
+			grTmp2.DrawImage(GlowImage(TmpGlowBitmap), 0, 0);
+			grTmp.DrawImage(RoundedCorners(TmpGlowBitmap, (int)((TmpGlowBitmap.Width + TmpGlowBitmap.Height) * 0.1f)), 0, 0);
 			grTmp.DrawImage(img, 0, 0);
 			grTmp.Dispose();
 			grTmp2.Dispose();
-			TmpTextBitmap.Dispose();
+			TmpGlowBitmap.Dispose();
 			return TmpBitmap;
 		}
 
@@ -286,20 +286,20 @@ namespace Photo_Play
 
 		private Bitmap GlowImage(Bitmap bmpsrc) {
 			Graphics g = this.CreateGraphics();
-			Rectangle TextRect;
+			Rectangle GlowRect;
 			GraphicsPath path = new GraphicsPath();
 			Color[] colors = {Color.FromArgb(0, 0, 0, 0)};
 			PathGradientBrush pthGrBrush;
 			Bitmap bmp = new Bitmap(bmpsrc.Width, bmpsrc.Height);
 			g.Dispose();
 			g = Graphics.FromImage(bmp);
-			TextRect = new Rectangle(0, 0, bmpsrc.Width, bmpsrc.Height);
-			path.AddRectangle(TextRect);
+			GlowRect = new Rectangle(0, 0, bmpsrc.Width, bmpsrc.Height);
+			path.AddRectangle(GlowRect);
 			pthGrBrush = new PathGradientBrush(path);
 			pthGrBrush.CenterColor = Color.FromArgb(128, 255, 255, 64);
 			pthGrBrush.SurroundColors = colors;
 			g.SmoothingMode = SmoothingMode.HighQuality;
-			g.FillRectangle(pthGrBrush, TextRect);
+			g.FillRectangle(pthGrBrush, GlowRect);
 			g.Dispose();
 			pthGrBrush.Dispose();
 			path.Dispose();

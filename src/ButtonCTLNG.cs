@@ -201,20 +201,20 @@ namespace Photo_Play {
           /// 127. Opacity 1 leaves alpha unchanged, and 0 makes the whole picture transparent.
           /// </summary>
           private Bitmap FadeControl(Bitmap img) {
-               Bitmap img2 = new Bitmap(img);
-               BitmapData BData = img2.LockBits(new Rectangle(0,0,img2.Width,img2.Height),ImageLockMode.ReadWrite,PixelFormat.Format32bppArgb);
-               IntPtr ptrbld = BData.Scan0;                    
-               int bytesbld = Math.Abs(BData.Stride) * img2.Height;
-               byte[] addressbld = new byte[bytesbld];                                                                                     
-               Marshal.Copy(ptrbld,addressbld,0,bytesbld);                  
-               for (int k = 0; k < addressbld.Length; k = k + 4) {                                                      
+               Bitmap faded = new Bitmap(img);
+               BitmapData fadedData = faded.LockBits(new Rectangle(0,0,faded.Width,faded.Height),ImageLockMode.ReadWrite,PixelFormat.Format32bppArgb);
+               IntPtr ptrFaded = fadedData.Scan0;                    
+               int bytesFaded = Math.Abs(fadedData.Stride) * faded.Height;
+               byte[] addressFaded = new byte[bytesFaded];                                                                                     
+               Marshal.Copy(ptrFaded,addressFaded,0,bytesFaded);                  
+               for (int k = 0; k < addressFaded.Length; k = k + 4) {                                                      
                     // Offset 3 of each 4-byte B, G, R, A pixel is alpha. The colour bytes are left
                     // as they are.
-                    addressbld[k + 3] = (byte)(addressbld[k + 3] * opacity); 
+                    addressFaded[k + 3] = (byte)(addressFaded[k + 3] * opacity); 
                }                                                                                                                                                     
-               Marshal.Copy(addressbld,0,ptrbld,bytesbld);   
-               img2.UnlockBits(BData);
-               return img2;
+               Marshal.Copy(addressFaded,0,ptrFaded,bytesFaded);   
+               faded.UnlockBits(fadedData);
+               return faded;
           }                         
           protected override void Dispose( bool disposing ) {
                if( disposing ) {
