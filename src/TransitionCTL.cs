@@ -409,11 +409,11 @@ namespace Photo_Play
 
         private void RandomTransition(Image bmpdst)
         {
-            int rad = -1;
-            while (rnum == (rad = rnd.Next(0, 8))) ;
-            rnum = rad;
+            int pick = -1;
+            while (rnum == (pick = rnd.Next(0, 8))) ;
+            rnum = pick;
 
-            switch (rad)
+            switch (pick)
             {
                 case 0:
                     transStyle = TRANSITBOX;
