@@ -200,7 +200,7 @@ namespace Photo_Play {
                         addressBmp[i  ] =  (byte)(addressBase[i] * (1.0F - blend) + (gcol.B * blend));
                         addressBmp[i + 1] =  (byte)(addressBase[i + 1] * (1.0F - blend) + (gcol.G * blend)); 
                         addressBmp[i + 2] =  (byte)(addressBase[i + 2] * (1.0F - blend) + (gcol.R * blend));
-                        addressBmp[i + 3] =  (byte)(addressBase[i + 3]);                        
+                        addressBmp[i + 3] =  addressBase[i + 3];                        
                    }                    
               }
               Marshal.Copy(addressBmp,0,ptrBmp,bytesBmp);

@@ -81,7 +81,7 @@ namespace Photo_Play
 				fn = new Font("Arial", 24, System.Drawing.FontStyle.Bold, GraphicsUnit.Pixel);
 				sizef = e.Graphics.MeasureString(strtime, fn);
 				bmpx0 = (int)((this.ClientSize.Width - sizef.Width) / 2);
-				bmpy0 = showdate == true ? bmpy0 : 0;
+				bmpy0 = showdate ? bmpy0 : 0;
 				using (Bitmap text = CreateBitmap(strtime, fn, sizef)) {
 					e.Graphics.DrawImage(text, bmpx0, bmpy0);
 				}
@@ -114,13 +114,13 @@ namespace Photo_Play
 					g.InterpolationMode = InterpolationMode.HighQualityBicubic;
 					g.DrawString(text, font, GBrs, new PointF(0, 0));
 					using (Bitmap Halo = SetTextBackground(TxtBmp))
-					using (Bitmap TxtB = new Bitmap(Halo, new Size((int)(TxtBmp.Width * 2), (int)(TxtBmp.Height * 2)))) {
+					using (Bitmap TxtB = new Bitmap(Halo, new Size(TxtBmp.Width * 2, TxtBmp.Height * 2))) {
 						using (Graphics g2 = Graphics.FromImage(TmpBmp)) {
 							g2.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
 							g2.SmoothingMode = SmoothingMode.HighQuality;
 							g2.CompositingQuality = CompositingQuality.HighQuality;
 							g2.InterpolationMode = InterpolationMode.HighQualityBicubic;
-							g2.DrawImage(TxtB, 0, 0, (int)(TxtB.Width / 2), (int)(TxtB.Height / 2));
+							g2.DrawImage(TxtB, 0, 0, TxtB.Width / 2, TxtB.Height / 2);
 							g2.DrawString(text, font, GBrs, new PointF(0, 0));
 						}
 					}

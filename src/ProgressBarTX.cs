@@ -95,18 +95,18 @@ namespace Photo_Play
 
           // Fill width scales with Value over Maximum; for example, Value 25, Maximum 100 and
           // Width 250 give 62 pixels.
-          int wdth = (int)((float)val / max * Width);
+          int wdth = (int)(val / max * Width);
           e.Graphics.FillRectangle(b, 0, 0, wdth, Height);
           b.Dispose();
         }
 
         private void ProgressBarTX_MouseDown(object sender, MouseEventArgs e)
         {
-            if (max > 0 && e.Button == MouseButtons.Left && setvalueonclick == true)
+            if (max > 0 && e.Button == MouseButtons.Left && setvalueonclick)
             {
                 // Maps the click to a value; X 125 on Width 250 with Maximum 100 gives 50. The
                 // Value setter clamps clicks past either edge.
-                Value = ((float)e.X / (float)Width) * max;
+                Value = ((float)e.X / Width) * max;
             }
         }
 

@@ -461,7 +461,7 @@ namespace Photo_Play
             // Wipe advances width/Frames columns per frame. For example, 800/40 gives 20. The
             // check runs before the increment, so the frame that passes the right edge is drawn
             // too.
-            frameSize = (int)((float)rectBase.Width / (float)Frames);
+            frameSize = (int)((float)rectBase.Width / Frames);
             xWipe = 0;
             inTrans = true;
             Timer.Start();
@@ -472,7 +472,7 @@ namespace Photo_Play
             if (ResetTransit)
             {
                 processTransitData();
-                frameSize = (int)((float)rectBase.Width / (float)Frames);
+                frameSize = (int)((float)rectBase.Width / Frames);
                 xWipe = 0;
                 ResetTransit = false;
             }
@@ -556,7 +556,7 @@ namespace Photo_Play
             if (ImgTmp != null)
                 ImgTmp.Dispose();
             ImgTmp = new Bitmap(ImgBase);
-            frameSize = (int)((float)rectBase.Width / (float)Frames);
+            frameSize = (int)((float)rectBase.Width / Frames);
             // processImage clears isBaseImage when there is no current picture. In that case the
             // flip skips the shrinking half and starts at the midpoint.
             if (isBaseImage)
@@ -576,7 +576,7 @@ namespace Photo_Play
                 if (ImgTmp != null)
                     ImgTmp.Dispose();
                 ImgTmp = new Bitmap(ImgBase);
-                frameSize = (int)((float)rectBase.Width / (float)Frames);
+                frameSize = (int)((float)rectBase.Width / Frames);
                 if (isBaseImage)
                     xPos = frameSize / 2;
                 else
@@ -622,7 +622,7 @@ namespace Photo_Play
             ImgTmp = new Bitmap(ImgBase);
             // Slide advances width/(Frames/2) columns per frame. For example, 800/(20/2) gives 80,
             // so it completes in about half the frames.
-            frameSize = (int)((float)rectBase.Width / (float)(Frames / 2f));
+            frameSize = (int)(rectBase.Width / (Frames / 2f));
             xPos = 0;
             inTrans = true;
             Timer.Start();
@@ -636,7 +636,7 @@ namespace Photo_Play
                 if (ImgTmp != null)
                     ImgTmp.Dispose();
                 ImgTmp = new Bitmap(ImgBase);
-                frameSize = (int)((float)rectBase.Width / (float)(Frames / 2f));
+                frameSize = (int)(rectBase.Width / (Frames / 2f));
                 xPos = 0;
                 ResetTransit = false;
             }
@@ -843,9 +843,9 @@ namespace Photo_Play
             // rSize is the height of one blind. For example, 600/12 gives 50 rows. frameSize is
             // the number of rows added per frame, spread over half the frames. With 20 frames that
             // is 5. The minimum is 1 so the blinds always advance.
-            rSize = (float)rectBase.Height / (float)blindsnum;
+            rSize = (float)rectBase.Height / blindsnum;
             // half frames will use to copy image base on
-            frameSize = (int)(rSize / ((float)Frames / 2f));
+            frameSize = (int)(rSize / (Frames / 2f));
             frameSize = frameSize > 0 ? frameSize : 1;
             yPos = 0;
             inTrans = true;
@@ -857,9 +857,9 @@ namespace Photo_Play
             if (ResetTransit)
             {
                 processImage(image, imagesrc);
-                rSize = (float)rectBase.Height / (float)blindsnum;
+                rSize = (float)rectBase.Height / blindsnum;
                 // half frames will use to copy image base on
-                frameSize = (int)(rSize / (float)Frames * 2f);
+                frameSize = (int)(rSize / Frames * 2f);
                 frameSize = frameSize > 0 ? frameSize : 1;
                 yPos = 0;
                 ResetTransit = false;
@@ -895,7 +895,7 @@ namespace Photo_Play
             // Frames/2 is integer division, so an odd count rounds down, and it is 1 at least.
             // With 20 frames, 800/10 gives 80 columns per frame, and the stretch completes in
             // about half the frames.
-            frameSize = (int)((float)rectBase.Width / (float)Math.Max(Frames / 2, 1));
+            frameSize = (int)((float)rectBase.Width / Math.Max(Frames / 2, 1));
             xPos = 0;
             inTrans = true;
             Timer.Start();
@@ -909,7 +909,7 @@ namespace Photo_Play
                 if (bmp != null)
                     bmp.Dispose();
                 bmp = new Bitmap(ImgBase);
-                frameSize = (int)((float)rectBase.Width / (float)Math.Max(Frames / 2, 1));
+                frameSize = (int)((float)rectBase.Width / Math.Max(Frames / 2, 1));
                 xPos = 0;
                 ResetTransit = false;
             }
@@ -1399,7 +1399,7 @@ namespace Photo_Play
             gfx.TranslateTransform(
                 rectBase.Width / 2f,
                 rectBase.Height / 2f);
-            gfx.RotateTransform((float)rotateangle);   //Rotate The Canvas
+            gfx.RotateTransform(rotateangle);   //Rotate The Canvas
             gfx.TranslateTransform(
                 -rectBase.Width / 2f,
                 -rectBase.Height / 2f);
@@ -1559,11 +1559,11 @@ namespace Photo_Play
             // an 800x600 client gives 800x450 at Y 75.
             if (xWidth > ClientSize.Width || yHeight > ClientSize.Height)
             {
-                cimage = (float)xWidth / (float)yHeight;
-                cwindow = (float)ClientSize.Width / (float)ClientSize.Height;
+                cimage = (float)xWidth / yHeight;
+                cwindow = (float)ClientSize.Width / ClientSize.Height;
                 if (cwindow > cimage)
                 {
-                    cimage = (float)xWidth / (float)yHeight;
+                    cimage = (float)xWidth / yHeight;
                     repl = (yHeight - ClientSize.Height) * cimage;
                     tmpRect.Height = ClientSize.Height;
                     tmpRect.Width = xWidth - (int)repl;
@@ -1571,7 +1571,7 @@ namespace Photo_Play
                 }
                 else if (cwindow < cimage)
                 {
-                    cimage = (float)yHeight / (float)xWidth;
+                    cimage = (float)yHeight / xWidth;
                     repl = (xWidth - ClientSize.Width) * cimage;
                     tmpRect.Width = ClientSize.Width;
                     tmpRect.Height = yHeight - (int)repl;
@@ -1606,17 +1606,17 @@ namespace Photo_Play
                 wsize.Height = yHeight;
                 return wsize;
             }
-            float cwindow = (float)ClientSize.Width / (float)xWidth;
-            float cheight = (float)ClientSize.Height / (float)yHeight;
+            float cwindow = (float)ClientSize.Width / xWidth;
+            float cheight = (float)ClientSize.Height / yHeight;
             if (cwindow <= cheight)
             {
-                wsize.Width = (int)((float)xWidth * cwindow);
-                wsize.Height = (int)((float)yHeight * cwindow);
+                wsize.Width = (int)(xWidth * cwindow);
+                wsize.Height = (int)(yHeight * cwindow);
             }
             else
             {
-                wsize.Width = (int)((float)xWidth * cheight);
-                wsize.Height = (int)((float)yHeight * cheight);
+                wsize.Width = (int)(xWidth * cheight);
+                wsize.Height = (int)(yHeight * cheight);
             }
             return wsize;
         }
