@@ -285,13 +285,12 @@ namespace Photo_Play
 		}
 
 		private Bitmap GlowImage(Bitmap bmpsrc) {
-			Graphics g = this.CreateGraphics();
+			Graphics g;
 			Rectangle GlowRect;
 			GraphicsPath path = new GraphicsPath();
 			Color[] colors = {Color.FromArgb(0, 0, 0, 0)};
 			PathGradientBrush pthGrBrush;
 			Bitmap bmp = new Bitmap(bmpsrc.Width, bmpsrc.Height);
-			g.Dispose();
 			g = Graphics.FromImage(bmp);
 			GlowRect = new Rectangle(0, 0, bmpsrc.Width, bmpsrc.Height);
 			path.AddRectangle(GlowRect);

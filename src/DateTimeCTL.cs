@@ -26,8 +26,8 @@ namespace Photo_Play
 			InitializeComponent ();
 			// "yyy" pads the year to at least three digits, so a four-digit year appears in full.
 			// Day and month names follow the current culture.
-			strdate = string.Format("{0}", DateTime.Today.ToString("ddd MMM, dd yyy"));
-			strtime = string.Format("{0}", DateTime.Now.ToLongTimeString());
+			strdate = DateTime.Today.ToString("ddd MMM, dd yyy");
+			strtime = DateTime.Now.ToLongTimeString();
 		}
 
 		public bool ShowDate {
@@ -68,8 +68,7 @@ namespace Photo_Play
 			if (showdate) {
 				fn = new Font("Arial", 18, System.Drawing.FontStyle.Bold, GraphicsUnit.Pixel);
 				sizef = e.Graphics.MeasureString(strdate, fn);
-				Size sz = this.ClientSize;
-				bmpx0 = (int)((sz.Width - sizef.Width) / 2);
+				bmpx0 = (int)((this.ClientSize.Width - sizef.Width) / 2);
 				// The date height is kept so the time is drawn directly below it.
 				bmpy0 = (int)sizef.Height;
 				using (Bitmap text = CreateBitmap(strdate, fn, sizef)) {
@@ -92,8 +91,8 @@ namespace Photo_Play
 		private void timerDateTime_Tick(object sender, System.EventArgs e) {
 			// In the designer the strings keep their constructor values and no repaint is forced.
 			if (! this.DesignMode) {
-				strdate = string.Format("{0}", DateTime.Today.ToString("ddd MMM, dd yyy"));
-				strtime = string.Format("{0}", DateTime.Now.ToLongTimeString());
+				strdate = DateTime.Today.ToString("ddd MMM, dd yyy");
+				strtime = DateTime.Now.ToLongTimeString();
 				this.Invalidate();
 			}
 		}
@@ -155,7 +154,7 @@ namespace Photo_Play
 			// The loop starts two rows plus one pixel in and stops about two rows before the end,
 			// so every neighbour index stays inside the buffer.
 			x0 = xOffset * 2 + 4;
-			x1 = TmpFrgba2.Length - (System.Math.Abs(TmpFdata2.Stride) * 2 - 4);
+			x1 = TmpFrgba2.Length - (xOffset * 2 - 4);
 			for (int x = x0; x < x1; x += 4) {
 				if (TmpFrgba2[x + 0] != 0 || TmpFrgba2[x + 1] != 0 || TmpFrgba2[x + 2] != 0) {
 					TmpFrgba[(x - xOffset) + 0] = 202;

@@ -11,40 +11,23 @@ namespace Photo_Play
 
         public String GetAppProfileDir()
         {
-            String profileDir;
-            String appDataDir;
-            String cfgDir;
-            appDataDir = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             // The leading and trailing backslashes are needed because the ApplicationData path has
             // no trailing separator and callers append a file name directly.
-            cfgDir = "\\Branovia\\Photo Play\\";
-            profileDir = appDataDir + cfgDir;
-            return profileDir;
+            return Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Branovia\\Photo Play\\";
         }
         public String GetConfigDir()
         {
-            String profileDir;
-            String appDataDir;
-            String cfgDir;
-            appDataDir = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-            cfgDir = "\\Branovia\\Photo Play\\Config\\";
-            profileDir = appDataDir + cfgDir;
-            return profileDir;
+            return Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Branovia\\Photo Play\\Config\\";
         }
         public String GetConfigFile()
         {
-            String userName, configFile;
-            userName = Environment.UserName;
             // One file per Windows user name, so users sharing this profile folder keep separate
             // settings.
-            configFile = userName + ".cfg";
-            return configFile;
+            return Environment.UserName + ".cfg";
         }
         public String GetFileName()
         {
-            String fileName;
-            fileName = GetConfigDir() + GetConfigFile();
-            return fileName;
+            return GetConfigDir() + GetConfigFile();
         }
         public UserData LoadConfig()
         {
