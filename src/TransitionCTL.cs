@@ -78,13 +78,11 @@ namespace Photo_Play
         int maxWidth;
         #endregion
 
-        // MARK: Constructors
         public TransitionCTL()
         {
             InitializeComponent();
         }
 
-        // MARK: Public properties
         /// <summary>
         /// true  - scale image to fill window, 
         /// false - scale image size to original size
@@ -122,7 +120,6 @@ namespace Photo_Play
             set { strtext = value; }
         }
 
-        // MARK: Loaded
         private void TransitionCTL_Load(object sender, EventArgs e)
         {
             // random number generator
@@ -255,7 +252,6 @@ namespace Photo_Play
             return bmp;
         }
 
-        // MARK: OnPaint
         // Slow
         protected override void OnPaint(PaintEventArgs e)
         {
@@ -316,7 +312,6 @@ namespace Photo_Play
             this.Invalidate();
         }
 
-        // MARK: set image
         public void setImage(Image bmp)
         {
             // Clearing inTrans ends any running transition; the timer stops on its next tick.
@@ -355,7 +350,6 @@ namespace Photo_Play
             ResetTransit = true;
         }
 
-        // MARK: set transition effect
         /// <summary>
         /// setup transition effect and start transition timer
         /// </summary>
@@ -931,7 +925,6 @@ namespace Photo_Play
         }
         #endregion Prepare Stretch Transit
 
-        // MARK: Timer Tick for transition frames
         private void Timer_Tick(object sender, EventArgs e)
         {
             // The timer is stopped while a frame is built and restarted afterwards. The 1 ms
@@ -1622,7 +1615,6 @@ namespace Photo_Play
         }
         #endregion
 
-        // MARK: Bitmap
         /// <summary>
         /// set bitmap size to image size or size provided.
         /// </summary>
