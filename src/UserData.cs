@@ -31,7 +31,7 @@ namespace Photo_Play {
         /// Centres the default dialog on the primary screen; with a 1920x1080 screen this gives
         /// (805, 352). The width and height must match dialogsize.
         /// </summary>
-        private Point dialoglocation = new Point((mres.Width - 310) / 2, (mres.Height - 375) / 2);
+        private Point dialoglocation = new Point((screenBounds.Width - 310) / 2, (screenBounds.Height - 375) / 2);
         private bool subfolderondrop = true;
         private bool sortfolderdragdrop = true;
         private bool sortfolder = true;
@@ -326,6 +326,6 @@ namespace Photo_Play {
         //
         // screen info
         //
-        static Rectangle mres = Screen.PrimaryScreen.Bounds;
+        static Rectangle screenBounds = Screen.PrimaryScreen.Bounds;
     }
 } //  end UserData    
