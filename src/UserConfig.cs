@@ -17,7 +17,7 @@ namespace Photo_Play
         }
         public String GetConfigDir()
         {
-            return Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Branovia\\Photo Play\\Config\\";
+            return GetAppProfileDir() + "Config\\";
         }
         public String GetConfigFile()
         {
