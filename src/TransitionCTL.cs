@@ -1556,7 +1556,6 @@ namespace Photo_Play
                 cwindow = (float)ClientSize.Width / ClientSize.Height;
                 if (cwindow > cimage)
                 {
-                    cimage = (float)xWidth / yHeight;
                     repl = (yHeight - ClientSize.Height) * cimage;
                     tmpRect.Height = ClientSize.Height;
                     tmpRect.Width = xWidth - (int)repl;
